@@ -26,7 +26,7 @@ namespace magneto.DataLayer {
 			if (hours > 0 && realMinutes > 0) {
 				timeEllapsed += " e ";
 			}
-			if (realMinutes >= 0) { 
+			if (realMinutes > 0 || hours == 0) { 
 				timeEllapsed += realMinutes + " minuti";
 			}
 			return timeEllapsed;
