@@ -5,7 +5,7 @@ using magneto.Events;
 
 /// <summary>
 /// Finds the device on the serial ports, then lists the programs of magneto.db3 for the device type
-/// given on the command line (255 when none is given).
+/// given on the command line.
 /// </summary>
 class Program
 {
@@ -17,7 +17,7 @@ class Program
         discover.DiscoveryFailedHandler += (sender, e) => Console.WriteLine("not found");
         discover.DoWork();
 
-        int deviceType = args.Length > 0 ? int.Parse(args[0]) : 255;
+        int deviceType = int.Parse(args[0]);
         foreach (MagnetoProgram program in new ProgramDBHelper().LoadAllPrograms(deviceType))
         {
             Console.WriteLine(program.ID + " " + program.Name);
