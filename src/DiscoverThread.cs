@@ -72,12 +72,13 @@ namespace magneto
         private bool TestSerial(String comName)
         {
             SerialWrapper port = new SerialWrapper(@"\\.\" + comName);
-            port.Open();
-            port.Flush();
-            port.SetQueue(8192, 2048);
 
             try
             {
+                port.Open();
+                port.Flush();
+                port.SetQueue(8192, 2048);
+
                 // The command is fragmented after every byte, as the 
                 // magneto does not accept a Virtual COM Port message
                 var messageBytes = m_testCommand.GetRequestMessage();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Management;
 using magneto;
 using Xunit;
@@ -26,18 +27,39 @@ public class DiscoverThreadTests
         Assert.Equal(new object[] { "check /dev/ttyACM9", "found /dev/ttyACM9" }, Discover().ToArray());
     }
 
-    [Fact]
-    public void PortWithAnotherCaptionIsNotTried()
+    private ArrayList DiscoverWithPorts(string ports)
     {
         string setting = Environment.GetEnvironmentVariable(ManagementObjectSearcher.SERIAL_PORTS_SETTING);
-        Environment.SetEnvironmentVariable(ManagementObjectSearcher.SERIAL_PORTS_SETTING, "/dev/ttyACM9=Communications Port (/dev/ttyACM9)");
+        Environment.SetEnvironmentVariable(ManagementObjectSearcher.SERIAL_PORTS_SETTING, ports);
         try
         {
-            Assert.Equal(new object[] { "failed null" }, Discover().ToArray());
+            return Discover();
         }
         finally
         {
             Environment.SetEnvironmentVariable(ManagementObjectSearcher.SERIAL_PORTS_SETTING, setting);
+        }
+    }
+
+    [Fact]
+    public void PortWithAnotherCaptionIsNotTried()
+    {
+        Assert.Equal(new object[] { "failed null" }, DiscoverWithPorts("/dev/ttyACM9=Communications Port (/dev/ttyACM9)").ToArray());
+    }
+
+    [Fact]
+    public void PortThatCannotBeOpenedFailsTheScan()
+    {
+        // A link to no device: listed among the ports, but it cannot be opened.
+        File.CreateSymbolicLink("/dev/ttyACM8", "/dev/ttyACM8-gone");
+        try
+        {
+            Assert.Equal(new object[] { "check /dev/ttyACM8", "failed null" },
+                DiscoverWithPorts("/dev/ttyACM8=STMicroelectronics Virtual COM Port (/dev/ttyACM8)").ToArray());
+        }
+        finally
+        {
+            File.Delete("/dev/ttyACM8");
         }
     }
 }
