@@ -16,7 +16,7 @@ namespace magneto.DataLayer {
 		}
 
 		public ArrayList LoadAllPrograms(int deviceType) {
-			SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			using SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
 			dbConnection.Open();
 	
 			// The # delimiters keep type 1 from matching "#11#". Rows containing 255, as
@@ -26,7 +26,7 @@ namespace magneto.DataLayer {
 			ArrayList returnCompleteList = new ArrayList();
 				
 			SQLiteCommand command = new SQLiteCommand(query, dbConnection);
-			SQLiteDataReader reader = command.ExecuteReader();
+			using SQLiteDataReader reader = command.ExecuteReader();
 	
 			while (reader.Read()) {
 				MagnetoProgram mp = new MagnetoProgram();
@@ -48,7 +48,7 @@ namespace magneto.DataLayer {
 		}
 		
 		public ArrayList LoadUserPrograms() {
-			SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			using SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
 			dbConnection.Open();
 	
 			// Predefined=0 is the value InsertProgram writes, so this lists user-created programs.
@@ -57,7 +57,7 @@ namespace magneto.DataLayer {
 			ArrayList returnCompleteList = new ArrayList();
 			
 			SQLiteCommand command = new SQLiteCommand(query, dbConnection);
-			SQLiteDataReader reader = command.ExecuteReader();
+			using SQLiteDataReader reader = command.ExecuteReader();
 	
 			while (reader.Read()) {
 				MagnetoProgram mp = new MagnetoProgram();
@@ -86,7 +86,7 @@ namespace magneto.DataLayer {
 			ArrayList returnList = new ArrayList();
 				
 			SQLiteCommand command = new SQLiteCommand(query, dbConnection);
-			SQLiteDataReader reader = command.ExecuteReader();
+			using SQLiteDataReader reader = command.ExecuteReader();
 	
 			while (reader.Read()) {
 				Cycles mc = new Cycles();
@@ -125,6 +125,7 @@ namespace magneto.DataLayer {
 			while (reader.Read()) {
 				id = reader.GetInt32(0);
 			}
+			reader.Close();
 			
 			//Insert the cycles
 			int pos=0;
