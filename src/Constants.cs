@@ -15,17 +15,17 @@ namespace magneto {
 	    public const byte END_MESSAGE = 0x03; 	
 	    
 		//---------------------------------------------------------------
-		public const byte MAGNETO_ADDR = (byte) 0xAA;
+		public const byte MAGNETO_ADDR = 0xAA;
 		/// <summary>
 		/// Outgoing frames carry MAGNETO_ADDR at index 2 and APP_ADDR at index 3.
 		/// </summary>
-		public const byte APP_ADDR = (byte) 0xBB;
+		public const byte APP_ADDR = 0xBB;
 	   
 
 	    //---------------------------------------------------------------
 	    // Control codes
-	    public const byte ACK = (byte) 0xFF;
-		public const byte NACK = (byte) 0xFE;
+	    public const byte ACK = 0xFF;
+		public const byte NACK = 0xFE;
 
 		public const byte GET_FRAME_SIZE_COMMAND = 0x01;
 		public const byte GET_FRAME_N_COMMAND = 0x02;		
