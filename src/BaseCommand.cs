@@ -46,10 +46,9 @@ namespace magneto {
         }
 
         public int NotifyResponse(byte[] response, ICommand command) {
-            int respLength = response.Length;
             // Checking length first keeps the CRC check from indexing before the start of a short
             // reply.
-            if (respLength >= 8 && 
+            if (response.Length >= Constants.MIN_MESSAGE_LENGTH && 
                 IsCRCValid(response) &&
                 IsValid(response) &&
                 IsTerminated(response)) {
@@ -64,7 +63,7 @@ namespace magneto {
         private void InitMessage(byte command, byte[] data) {
             // Without data there is no length byte and the frame is 8 bytes. With n data bytes it
             // is n + 9.
-            int size = 8;
+            int size = Constants.MIN_MESSAGE_LENGTH;
             if (data != null && data.Length != 0) {
                 size += data.Length + 1;
             }
@@ -75,13 +74,13 @@ namespace magneto {
             m_message[1] = Constants.PROTOCOL;
             m_message[2] = Constants.MAGNETO_ADDR;
             m_message[3] = Constants.APP_ADDR;
-            m_message[4] = command;
+            m_message[Constants.COMMAND_POS] = command;
 
             m_message[m_message.Length - 1] = Constants.END_MESSAGE;
         }
 
         private void AddData(byte[] data) {
-            m_message[5] = (byte)(data.Length & 0xFF);
+            m_message[Constants.SIZE_POS] = (byte)(data.Length & 0xFF);
             int i = 0;
             foreach (byte dbyte in data) {
                 m_message[i + 6] = data[i];
@@ -115,20 +114,19 @@ namespace magneto {
             for (i = 1; i < message.Length-3; i++) {
                 crc = crc + (message[i] & 0xff);
             }
-			byte[] crcBytes = ByteUtils.Get2BytesFromInt(crc);
-            return crcBytes;
+            return ByteUtils.Get2BytesFromInt(crc);
         }
 
         private bool IsValid(byte[] response) {
-            if (response.Length < 8) {
+            if (response.Length < Constants.MIN_MESSAGE_LENGTH) {
                 return false;
             }
             // An 8-byte reply passes only as an ACK. Any other reply must be its length byte + 9
             // long.
-            if (response.Length == 8 && response[4] == Constants.ACK) {
+            if (response.Length == Constants.MIN_MESSAGE_LENGTH && response[Constants.COMMAND_POS] == Constants.ACK) {
                 return true;
             }
-            int length = response[5] & 0xff;
+            int length = response[Constants.SIZE_POS] & 0xff;
             length += 9;
             if (length == response.Length) {
                 return true;
