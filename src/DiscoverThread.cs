@@ -29,7 +29,7 @@ namespace magneto
 
         public DiscoverThread()
         {
-            m_testCommand = new BaseCommand((byte)8);
+            m_testCommand = new BaseCommand(8);
             // The port list is taken once, at construction. Ports that appear later are not
             // scanned by this instance.
             m_serialPortNames = SerialPort.GetPortNames();
@@ -100,9 +100,9 @@ namespace magneto
                 var reducedResponseArray = new byte[noBytesResponse];
                 Buffer.BlockCopy(responseArray, 0, reducedResponseArray, 0, noBytesResponse);
                 var result = m_testCommand.NotifyResponse(reducedResponseArray, null);
-                // Only a result of 1 counts as an answer. Any other value lets the scan move on to
-                // the next port.
-                if (result == 1)
+                // Only a completed result counts as an answer. Any other value lets the scan move on
+                // to the next port.
+                if (result == Constants.NOTIFY_RESULT_BASE_COMMAND_COMPLETED)
                 {
                     found = true;
                 }
@@ -128,11 +128,11 @@ namespace magneto
             {
                 string[] portnames = { portName };
                 var ports = searcher.Get().Cast<ManagementBaseObject>().ToList();
-                var tList = (from n in portnames
+                var matchingPorts = (from n in portnames
                              join p in ports on n equals p["DeviceID"].ToString()
                              select n + " - " + p["Caption"]).ToList();
 
-                foreach (string port in tList)
+                foreach (string port in matchingPorts)
                 {
                     if (port.Contains("STMicroelectronics Virtual COM") && port.Contains(portName))
                     {
