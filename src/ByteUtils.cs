@@ -134,7 +134,7 @@ namespace magneto {
         }
         
         /// <summary>
-        /// create a string from #mesx to fit into a buffer of max lenght 
+        /// create a byte array from str to fit into a buffer of maxLength bytes 
         /// </summary>
         public static byte[] GetTruncatedByteArrayFromString(string str, int maxLength) {
             if (str == null || str.Length == 0) {
@@ -166,19 +166,18 @@ namespace magneto {
         }
 
         public static string PrintByteArray(byte[] data) {
-            string response = BitConverter.ToString(data);
-            return response;
+            return BitConverter.ToString(data);
         }
         
         public static byte[] DecodeStringByteArray(string data) {
             string [] bytes = data.Trim().Replace ("\n", "").Split (new char[] { '-' });
-            byte [] udpBytes = new byte [bytes.Length];
+            byte [] decodedBytes = new byte [bytes.Length];
             for (int i = 0; i < bytes.Length; i++) {
                 // Inverse of PrintByteArray: "0A-FF" gives 0A FF. A part that is not hex makes
                 // Convert.ToByte throw.
-                udpBytes[i] = Convert.ToByte (bytes[i], 16);
+                decodedBytes[i] = Convert.ToByte (bytes[i], 16);
             }
-            return udpBytes;
+            return decodedBytes;
         } 
     }
 }
