@@ -8,15 +8,15 @@ namespace magneto.DataLayer {
 		private const string LOAD_CYCLES_1 = "SELECT * FROM Cycles WHERE ProgramID=";
 		private const string LOAD_CYCLES_2 = " ORDER BY POSITION";
 		
-		private string m_dbConnection;
+		private string m_connectionString;
 				
 		public ProgramDBHelper() {
 			// A relative path, resolved against the process's current directory.
-			m_dbConnection = "Data Source=magneto.db3";					
+			m_connectionString = "Data Source=magneto.db3";					
 		}
 
 		public ArrayList LoadAllPrograms(int deviceType) {
-			using SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			using SQLiteConnection dbConnection = new SQLiteConnection(m_connectionString);
 			dbConnection.Open();
 	
 			// The # delimiters keep type 1 from matching "#11#". Rows containing 255, as
@@ -48,7 +48,7 @@ namespace magneto.DataLayer {
 		}
 		
 		public ArrayList LoadUserPrograms() {
-			using SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			using SQLiteConnection dbConnection = new SQLiteConnection(m_connectionString);
 			dbConnection.Open();
 	
 			// Predefined=0 is the value InsertProgram writes, so this lists user-created programs.
@@ -105,7 +105,7 @@ namespace magneto.DataLayer {
 		 * Insert a new user program
 		 */
 		public void InsertProgram(MagnetoProgram program) {
-			SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			SQLiteConnection dbConnection = new SQLiteConnection(m_connectionString);
 			dbConnection.Open();
 			
 			string query = "INSERT INTO Program(Name,Predefined,Type) VALUES (@name,'0','#255#')";
@@ -144,7 +144,7 @@ namespace magneto.DataLayer {
 		 * delete a user program
 		 */
 		public void DeleteProgram(int id) {
-			SQLiteConnection dbConnection = new SQLiteConnection(m_dbConnection);
+			SQLiteConnection dbConnection = new SQLiteConnection(m_connectionString);
 			dbConnection.Open();
 			
 			// Cycles go first, then the program row. An unknown id deletes nothing.
