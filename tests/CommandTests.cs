@@ -22,7 +22,7 @@ public class CommandTests
     [Fact]
     public void WholeReplyAndAckComplete()
     {
-        byte[] reply = new BaseCommand(0x09, new byte[] { 5, 6, 7 }).GetRequestMessage();
+        byte[] reply = new BaseCommand(Constants.GET_MACHINE_INFO_COMMAND, new byte[] { 5, 6, 7 }).GetRequestMessage();
         byte[] ack = new BaseCommand(Constants.ACK).GetRequestMessage();
         Assert.Equal(Constants.NOTIFY_RESULT_BASE_COMMAND_COMPLETED, new BaseCommand(8).NotifyResponse(reply, null));
         Assert.Equal(Constants.NOTIFY_RESULT_BASE_COMMAND_COMPLETED, new BaseCommand(8).NotifyResponse(ack, null));
