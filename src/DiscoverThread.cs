@@ -129,8 +129,8 @@ namespace magneto
                 string[] portnames = { portName };
                 var ports = searcher.Get().Cast<ManagementBaseObject>().ToList();
                 var matchingPorts = (from n in portnames
-                             join p in ports on n equals p["DeviceID"].ToString()
-                             select n + " - " + p["Caption"]).ToList();
+                                     join p in ports on n equals p["DeviceID"].ToString()
+                                     select n + " - " + p["Caption"]).ToList();
 
                 foreach (string port in matchingPorts)
                 {
